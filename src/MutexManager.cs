@@ -6,7 +6,7 @@ using System.Threading;
 
 namespace Bootstrapper.Core
 {
-    internal class MutexManager : IMutexManager, IDisposable
+    public class MutexManager : IMutexManager, IDisposable
     {
         private const string GlobalMutexId = "Global\\EABA5729-DAE5-41FE-B7EE-FB2ACF650217";
         private readonly Dictionary<string, AutoReleaseMutex> mutexes = new Dictionary<string, AutoReleaseMutex>();

@@ -1,0 +1,13 @@
+namespace Intel.Deployment.Package
+{
+    /// <summary>
+    /// The actions that detection plans for a bundle.
+    /// </summary>
+    public enum BundleAction
+    {
+        Install,
+        Modify,
+        Repair,
+        Uninstall
+    }
+}
