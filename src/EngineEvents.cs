@@ -1,6 +1,5 @@
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 using Prism.Events;
-using System.Diagnostics.CodeAnalysis;
 
 namespace Bootstrapper.Core
 {

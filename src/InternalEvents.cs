@@ -1,7 +1,5 @@
 using Intel.Deployment.Package;
-using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 using Prism.Events;
-using System.Diagnostics.CodeAnalysis;
 
 namespace Bootstrapper.Core
 {

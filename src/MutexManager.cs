@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Security.AccessControl;
-using System.Security.Principal;
 using System.Threading;
 
 namespace Bootstrapper.Core

@@ -1,5 +1,4 @@
 using Prism.Events;
-using System.Diagnostics.CodeAnalysis;
 
 namespace Bootstrapper.Core
 {

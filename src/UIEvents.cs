@@ -1,5 +1,4 @@
 using Prism.Events;
-using System.Diagnostics.CodeAnalysis;
 using Microsoft.Tools.WindowsInstallerXml.Bootstrapper;
 
 namespace Bootstrapper.Core
