@@ -20,7 +20,6 @@ namespace Bootstrapper.Core
                 return true;
             }
 
-            // If the ID is "ALL", then make the ID correspond to a session-independent lock.
             var actualId = id;
             // "ALL", in any case, maps to a fixed name in the Global namespace so the lock spans
             // every session; it is still stored under the caller's id.
